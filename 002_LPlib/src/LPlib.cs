@@ -23,9 +23,10 @@ namespace LPlib
             return LPnumber[k];
         }
 
-        // min k for Leonardo f(k) == lp, searching only the numbers known so far
+        // min k for Leonardo f(k) == lp, growing the cache until it reaches lp
         public static int InvLP(int lp)
         {
+            while (LPnumber[LPnumber.Count - 1] < lp) LP(LPnumber.Count);
             int len = LPnumber.Count;
             int i = -1;
 
@@ -158,6 +159,13 @@ namespace LPlib
                                        RchildKey, TypedUfn<T>.ElementToString(m, rightChild.Index),
                                        ParentKey, TypedUfn<T>.ElementToString(m, parent.Index),
                                        (Displayed ? " *" : ""));
+        }
+
+        // Heap order: the parent's element is not less than either child's element.
+        public bool IsValid(T[] m)
+        {
+            return m[parent.Index].CompareTo(m[leftChild.Index]) >= 0 &&
+                   m[parent.Index].CompareTo(m[rightChild.Index]) >= 0;
         }
 
         public LPtriple<T> Copy()

@@ -69,8 +69,7 @@ namespace LPlib
         {
             triplesDict = new Dictionary<string, LPtriple<T>>();
             rootNode = null;
-            // k is the Leonardo order of c. InvLP only searches numbers already cached, so for a
-            // larger c it returns an index whose value may not equal c.
+            // k is the Leonardo order of c.
             int k = LPfn.InvLP(c);
 
             // A tree of size 0 or 1 has no triple, so it is skipped.
@@ -106,8 +105,8 @@ namespace LPlib
 
         /// <summary>
         /// Collects the sub-tree triples inside [lb, ub). The first loop places left children at lb
-        /// + LP(i) - 1 for growing i. The second loop then walks right from the last of those by
-        /// LP(2), LP(3), ... and stops before reaching ub.
+        /// + LP(i) - 1 for growing i. The second loop then places roots LP(2), LP(3), ... cells after
+        /// the last of those and stops before reaching ub.
         /// </summary>
         private List<List<LPtriple<T>>> IntervalTriples(int lb, int ub)
         {
@@ -133,13 +132,14 @@ namespace LPlib
             }
 
             i = 1;
+            int LC0 = LC;
             // If the first loop made no triple, LC is still lb, so this loop starts counting from
             // lb.
             while (LC < ub) // do as many as needed for ub unreachable as leftChild
             {
                 i++;
                 L = LPfn.LP(i);
-                LC += L;
+                LC = LC0 + L;
                 if (LC >= ub)
                 {
                     break;
@@ -147,6 +147,43 @@ namespace LPlib
                 MakeNewTriple(i, LC, ref tarr1, ref tarr2, addTriples);
             }
             return addTriples;
+        }
+
+        /// <summary>
+        /// Adds the triple of order i whose parent is at LC as a new list, then extends that list
+        /// with the triples of its right subtree, which the loops of IntervalTriples do not reach.
+        /// </summary>
+        private void MakeNewTriple(int i, int LC, ref LPtriple<T> tarr1, ref LPtriple<T> tarr2,
+                                   List<List<LPtriple<T>>> addTriples)
+        {
+            Queue<LP_Index> roots = new Queue<LP_Index>();
+            roots.Enqueue(new LP_Index(LPfn.LP(i), LC));
+            tarr1 = null;
+            while (roots.Count > 0)
+            {
+                LP_Index node = roots.Dequeue();
+                int j = LPfn.InvLP(node.LP);
+                tarr2 = new LPtriple<T>(node.LP, node.Index,
+                                        LPfn.LP(j - 1), node.Index - LPfn.LP(j - 2) - 1,
+                                        LPfn.LP(j - 2), node.Index - 1);
+                if (tarr1 == null)
+                {
+                    tarr1 = tarr2;
+                    AddNewList(tarr1, addTriples);
+                }
+                else
+                {
+                    ExtendLastList(addTriples, tarr2);
+                    if (!tarr2.LeftChild.Is_Singleton())
+                    {
+                        roots.Enqueue(tarr2.LeftChild);
+                    }
+                }
+                if (!tarr2.RightChild.Is_Singleton())
+                {
+                    roots.Enqueue(tarr2.RightChild);
+                }
+            }
         }
 
         private void AddNewList(LPtriple<T> triple, List<List<LPtriple<T>>> listOfTriplesLists)
@@ -325,7 +362,7 @@ namespace LPlib
 
                 Console.Write(triple.StrRepr);
                 int lastX = 0;
-                UntypedUfn.SkipOB(ref lastX);
+                UntypedUfn.SkipOB(out lastX);
                 UntypedUfn.DisplayStr(" ", ref lastX, triple.LeftChild.Index);
                 Console.Write(elemform, "L");
                 // The offsets -1 and -2 make up for the one-column marks "L" and "R" already
@@ -422,9 +459,9 @@ namespace LPlib
         }
 
         /// <summary>
-        /// Draws any triples that the root walk never reached, such as the first tree when a second
-        /// tree is also present. Each pass takes the last undisplayed triple as its root. The loop
-        /// ends because DisplayNodes marks at least that triple as Displayed.
+        /// Draws any triples that the root walk never reached. Each pass takes the last undisplayed
+        /// triple as its root. The loop ends because DisplayNodes marks at least that triple as
+        /// Displayed.
         /// </summary>
         private void DisplayDisjointTrees(Dictionary<string, LPtriple<T>> dictionary)
         {

@@ -124,6 +124,92 @@ namespace GenericSmoothSort
             c = t - c - 1;  // c = t - c_orig - 1
         }
 
+        static void Sift<T>(T[] m) where T : IComparable<T>
+        {
+            while (b1 >= 3)
+            {
+                int r2 = r1 - b1 + c1;
+                if (SUtil.IsLT(m[r2].CompareTo(m[r1 - 1])))
+                {
+                    r2 = r1 - 1;
+                    Down(ref b1, ref c1);
+                }
+                if (SUtil.IsGE(m[r1].CompareTo(m[r2])))
+                {
+                    b1 = 1;
+                }
+                else
+                {
+                    TypedUfn<T>.Swap("Sift", m, r1, r2);
+                    r1 = r2;
+                    Down(ref b1, ref c1);
+                }
+            }
+            if (Uvar.outMode == OutMode.Visual || Uvar.outMode == OutMode.Detailed) DisplayState(m);
+        }
+
+        static void Trinkle<T>(T[] m) where T : IComparable<T>
+        {
+            int p1 = p;
+            b1 = b;
+            c1 = c;
+            while (p1 > 0)
+            {
+                while (p1 % 2 == 0)
+                {
+                    p1 = p1 >> 1;
+                    Up(ref b1, ref c1);
+                }
+                int r3 = r1 - b1;
+                if (p1 == 1 || SUtil.IsLE(m[r3].CompareTo(m[r1])))
+                {
+                    p1 = 0;
+                }
+                else
+                {
+                    --p1;
+                    if (b1 == 1)
+                    {
+                        TypedUfn<T>.Swap("Trinkle", m, r1, r3);
+                        r1 = r3;
+                    }
+                    else
+                    {
+                        int r2 = r1 - b1 + c1;
+                        if (SUtil.IsLT(m[r2].CompareTo(m[r1 - 1])))
+                        {
+                            r2 = r1 - 1;
+                            Down(ref b1, ref c1);
+                            p1 = p1 << 1;
+                        }
+                        if (SUtil.IsGE(m[r3].CompareTo(m[r2])))
+                        {
+                            TypedUfn<T>.Swap("Trinkle", m, r1, r3);
+                            r1 = r3;
+                        }
+                        else
+                        {
+                            TypedUfn<T>.Swap("Trinkle", m, r1, r2);
+                            r1 = r2;
+                            Down(ref b1, ref c1);
+                            p1 = 0;
+                        }
+                    }
+                }
+            }
+            Sift(m);
+        }
+
+        static void SemiTrinkle<T>(T[] m) where T : IComparable<T>
+        {
+            r1 = r - c;
+            if (SUtil.IsGT(m[r1].CompareTo(m[r])))
+            {
+                TypedUfn<T>.Swap("SemiTrinkle", m, r, r1);
+                Trinkle(m);
+            }
+        }
+
         static void DisplayState<T>(T[] m) where T : IComparable<T>
         {
             LPtree<T> t = new LPtree<T>(m, b, c);
@@ -138,19 +224,19 @@ namespace GenericSmoothSort
             string ff = Uvar.elementFormat;
             string LPfrm = "LP({0})";
 
-            SUtil.SkipOB(ref i);
+            SUtil.SkipOB(out i);
             SUtil.DisplayStr(" ", ref i, b);
             Console.Write(ff, "b");
             Console.WriteLine(LPfrm, k);
 
-            SUtil.SkipOB(ref i);
+            SUtil.SkipOB(out i);
             SUtil.DisplayStr(" ", ref i, c);
             Console.Write(ff, "c");
             Console.WriteLine(LPfrm, k - 1);
 
             Console.WriteLine("p: {0} ({1})", p, SUtil.ToBinaryStr(p));
 
-            SUtil.SkipOB(ref i);
+            SUtil.SkipOB(out i);
             SUtil.DisplayStr(" ", ref i, r);
             Console.Write(ff, "r");
             Console.WriteLine(ff, "q");

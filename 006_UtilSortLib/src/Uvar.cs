@@ -2,7 +2,7 @@ using System;
 
 namespace UtilSortLib
 {
-    public enum OutMode { quiet, verbose }
+    public enum OutMode { quiet, verbose, Screen_Only, Visual, Detailed }
 
     /// <summary>
     /// Shared state set by SetVariables at the start of each sort and read by the display and
