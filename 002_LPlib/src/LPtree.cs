@@ -253,12 +253,12 @@ namespace LPlib
                     if (!noDisplay) // > 0
                     {
                         DisplayTriples("c", cBounds, cTriples);
+                    }
 
-                        noDisplay = (bTriples.Count <= 0);
-                        if (!noDisplay) 
-                        {
-                            DisplayTriples("b", bBounds, bTriples);
-                        }
+                    noDisplay = (bTriples.Count <= 0);
+                    if (!noDisplay) 
+                    {
+                        DisplayTriples("b", bBounds, bTriples);
                     }
                 }
 

@@ -120,8 +120,8 @@ namespace UtilSortLib
                 N >>= 1;
             }
             // Bits are collected least significant first, hence the appended sign bit and the
-            // reversal.
-            binStr.Append('0');                                     // most significant bit for sign of the number
+            // reversal. A negative number's 32 bits already end in its sign bit.
+            if (n >= 0) binStr.Append('0');                         // most significant bit for sign of the number
             ReverseCharacters(binStr);
 
             return binStr.ToString();

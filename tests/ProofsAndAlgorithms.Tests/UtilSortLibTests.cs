@@ -18,7 +18,7 @@ namespace ProofsAndAlgorithms.Tests
         {
             Assert.Equal("0101", UntypedUfn.ToBinaryStr(5));
             Assert.Equal("0", UntypedUfn.ToBinaryStr(0));
-            Assert.Equal(33, UntypedUfn.ToBinaryStr(-1).Length);
+            Assert.Equal(new string('1', 32), UntypedUfn.ToBinaryStr(-1));
             Assert.Equal(4, UntypedUfn.CeilPof2forTree(6, out int maxLevel));
             Assert.Equal(2, maxLevel);
         }
