@@ -26,30 +26,30 @@ namespace TestHeapSort
             // a5 doubles the size to the 50 primes up to 229, again fully descending.
             int[] a5 = new int[] { 229, 227, 223, 211, 199, 197, 193, 191, 181, 179, 173, 167, 163, 157, 151, 149, 139, 137, 131, 127, 113, 109, 107, 103, 101, 97, 89, 83, 79, 73, 71, 67, 61, 59, 53, 47, 43, 41, 37, 31, 29, 23, 19, 17, 13, 11, 7, 5, 3, 2 };
 
-            string testName = $"{"Smooth Sort "}{"a1 (worst case)"}";
+            string testName = "Smooth Sort a1 (worst case)";
             TypedUfn<int>.SortArray(testName, GenericHeapSort.HS.HeapSort<int>,
                  a1, OutMode.Screen_Only, false);
-            testName = $"{"Smooth Sort "}{"a1 (best case)"}";
+            testName = "Smooth Sort a1 (best case)";
             TypedUfn<int>.SortArray(testName, GenericHeapSort.HS.HeapSort<int>,
                  a1, OutMode.Screen_Only, false);
 
-            testName = $"{"Smooth Sort "}{"a2 (mixed case 1)"}";
+            testName = "Smooth Sort a2 (mixed case 1)";
             TypedUfn<int>.SortArray(testName, GenericHeapSort.HS.HeapSort<int>,
                  a2, OutMode.Screen_Only, false);
 
-            testName = $"{"Smooth Sort "}{"a3 (mixed case 2)"}";
+            testName = "Smooth Sort a3 (mixed case 2)";
             TypedUfn<int>.SortArray(testName, GenericHeapSort.HS.HeapSort<int>,
                  a3, OutMode.Screen_Only, false);
 
-            testName = $"{"Smooth Sort "}{"a4 (mixed case 3)"}";
+            testName = "Smooth Sort a4 (mixed case 3)";
             TypedUfn<int>.SortArray(testName, GenericHeapSort.HS.HeapSort<int>,
                  a4, OutMode.Screen_Only, false);
 
-            testName = $"{"Smooth Sort "}{"a5 (worst case)"}";
+            testName = "Smooth Sort a5 (worst case)";
             TypedUfn<int>.SortArray(testName, GenericHeapSort.HS.HeapSort<int>,
                  a5, OutMode.Screen_Only, false);
 
-            testName = $"{"Smooth Sort "}{"a5 (best case)"}";
+            testName = "Smooth Sort a5 (best case)";
             TypedUfn<int>.SortArray(testName, GenericHeapSort.HS.HeapSort<int>,
                  a5, OutMode.Screen_Only, false);
         }
