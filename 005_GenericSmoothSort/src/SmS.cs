@@ -54,7 +54,7 @@ namespace GenericSmoothSort
                         c1 = c;
                         Sift(m);
                     }
-                    else if (q + c >= N) Trinkle(m);
+                    else Trinkle(m);
 
                     Down(ref b, ref c);
                     p = p << 1;  // P *= 2
@@ -91,8 +91,7 @@ namespace GenericSmoothSort
                         // Exposes the two child heaps of the removed root, and each is then placed
                         // in order with SemiTrinkle.
                         r -= b - c;
-                        if (p == 0) { }
-                        else if (p > 0) SemiTrinkle(m);
+                        if (p > 0) SemiTrinkle(m);
                         Down(ref b, ref c);
                         p = (p << 1) + 1;  // p = 2*p + 1
                         r += c;
