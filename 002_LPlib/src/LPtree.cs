@@ -350,7 +350,7 @@ namespace LPlib
             // Pads the blank entry to the widest triple label so the array line lines up with the
             // labels below it.
             string widthform =
-                      "{0," + LPtree<T>.MaxTripleWidth(dictionary).ToString() + "}";
+                      "{0," + MaxTripleWidth(dictionary) + "}";
             string blankEntry = string.Format(widthform, " ");
 
             Console.WriteLine();
